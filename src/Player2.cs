@@ -1191,7 +1191,7 @@ namespace AsteroidsAutopilot
                 int quelle = index - uebersprungen;
                 if (this.SchussSpeicher02AbHierLeer(zeiger02))
                 {
-                    this.SetzeSchussSpeicher(1, zielPosition, Player2.SchussSpeicher00[quelle], Player2.SchussSpeicher00_X[quelle], Player2.SchussSpeicher00_Y[quelle], true);
+                    this.SetzeSchussSpeicher(1, zielPosition, Player2.SchussSpeicher00[quelle], Player2.SchussSpeicher00_X[quelle], Player2.SchussSpeicher00_Y[quelle], Player2.SchussSpeicher00_VonSchiff[quelle]);
                 }
                 else
                 {
