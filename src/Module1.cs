@@ -1,0 +1,61 @@
+namespace AsteroidsAutopilot
+{
+    using System;
+
+    /// <summary>
+    /// The math functions and the GameStatus helpers that Player2 calls.
+    /// </summary>
+    public static class Module1
+    {
+        public static double atan(double Wert)
+        {
+            return Math.Atan(Wert);
+        }
+
+        public static double sin(double Winkel)
+        {
+            return Math.Sin(Winkel);
+        }
+
+        public static double cos(double Winkel)
+        {
+            return Math.Cos(Winkel);
+        }
+
+        public static double pow(double Basis, double Exponent)
+        {
+            return Math.Pow(Basis, Exponent);
+        }
+
+        /// <summary>
+        /// Fills an asteroid slot.
+        /// </summary>
+        public static unsafe void dw(Asteroid* asteroid, int X, int Y, int Typ, int Skalierung)
+        {
+            asteroid->X = X;
+            asteroid->Y = Y;
+            asteroid->Typ = Typ;
+            asteroid->Skalierung = Skalierung;
+        }
+
+        /// <summary>
+        /// Fills a shot slot.
+        /// </summary>
+        public static unsafe void dx(Shot* schuss, int X, int Y)
+        {
+            schuss->X = X;
+            schuss->Y = Y;
+        }
+
+        /// <summary>
+        /// Clears the status before a frame is decoded: no ship, no saucer, no asteroids, no shots.
+        /// </summary>
+        public static unsafe void dy(GameStatus* game)
+        {
+            game->SchiffVorhanden = false;
+            game->UfoVorhanden = false;
+            game->AsteroidAnzahl = 0;
+            game->SchussAnzahl = 0;
+        }
+    }
+}
