@@ -177,7 +177,7 @@ namespace AsteroidsAutopilot
         public static float[] SchussPPF_Y;
         public static int LEBENSDAUER_SCHUSS;
         /// <summary>
-        /// Shot offsets per step, filled by SchussZukunftBerechnen and read by TrefferMoeglich.
+        /// Shot positions per step, filled by SchussZukunftBerechnen and read by TrefferMoeglich.
         /// </summary>
         public static int[] SchussZukunftX;
         public static int[] SchussZukunftY;
@@ -239,9 +239,10 @@ namespace AsteroidsAutopilot
         }
 
         /// <summary>
-        /// Fills SchussZukunftX and SchussZukunftY with a shot's offset after step + 1 frames along
-        /// heading index SchusswinkelRadIndex (0 to 255). Results are truncated toward zero.
-        /// Example: index 0 gives X offsets 7, 15, 23 and Y offsets 0.
+        /// Fills SchussZukunftX and SchussZukunftY with a shot's position after step + 1 frames
+        /// from (SchussStartX, SchussStartY) along heading index SchusswinkelRadIndex (0 to 255).
+        /// The offsets from the start are truncated toward zero. Example: start (500, 400) and
+        /// index 0 give X 507, 515, 523 and Y 400.
         /// </summary>
         public void SchussZukunftBerechnen(int SchussStartX, int SchussStartY, int SchusswinkelRadIndex)
         {
@@ -254,20 +255,20 @@ namespace AsteroidsAutopilot
                 // table angle is below 360°, so exactly one X case and one Y case apply.
                 if ((winkel > (1.0*this.Pi)) || ((winkel >= 0.0) && (winkel < (this.Pi/2.0))))
                 {
-                    Player2.SchussZukunftX[schritt] = (int) ((kosinus*7.875)*(schritt + 1));
+                    Player2.SchussZukunftX[schritt] = SchussStartX + (int) ((kosinus*7.875)*(schritt + 1));
                 }
                 if ((winkel >= (this.Pi/2.0)) && (winkel <= (1.0*this.Pi)))
                 {
-                    Player2.SchussZukunftX[schritt] = (int) ((kosinus*8.0)*(schritt + 1));
+                    Player2.SchussZukunftX[schritt] = SchussStartX + (int) ((kosinus*8.0)*(schritt + 1));
                 }
                 // Y uses 7.875 below π and 8.0 from π on.
                 if ((winkel >= 0.0) && (winkel < this.Pi))
                 {
-                    Player2.SchussZukunftY[schritt] = (int) ((sinus*7.875)*(schritt + 1));
+                    Player2.SchussZukunftY[schritt] = SchussStartY + (int) ((sinus*7.875)*(schritt + 1));
                 }
                 if ((winkel >= this.Pi) && (winkel < (2.0*this.Pi)))
                 {
-                    Player2.SchussZukunftY[schritt] = (int) ((sinus*8.0)*(schritt + 1));
+                    Player2.SchussZukunftY[schritt] = SchussStartY + (int) ((sinus*8.0)*(schritt + 1));
                 }
             }
         }
