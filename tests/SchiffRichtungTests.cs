@@ -32,6 +32,19 @@ namespace AsteroidsAutopilot.Tests
             Assert.Equal((500, 452), (spieler.SchiffRichtungX, spieler.SchiffRichtungY));
         }
 
+        [Fact]
+        public void HeadingIndexGoesRoundAt360()
+        {
+            Player2 spieler = new Player2(0, 0);
+            spieler.SchiffPositionX = 500;
+            spieler.SchiffPositionY = 400;
+
+            // -1.5°, that is 358.5°: the table's 358.1 (index 85) lies nearer than its 0.0.
+            spieler.SchiffRichtungKalibrierung(1000, 387);
+
+            Assert.Equal(85, spieler.SchiffRichtungIndex);
+        }
+
         [Theory]
         [InlineData(400, 1)]
         [InlineData(650, 0x3e7)]
