@@ -157,7 +157,6 @@ namespace AsteroidsAutopilot.Stubs
             if (Spielserver.SchiffVorhanden && (treffer != null))
             {
                 Spielserver.Ufoschuesse.Remove(treffer);
-                Spielserver.Explosionen.Add(new Objekt { X = Spielserver.SchiffX, Y = Spielserver.SchiffY });
                 Spielserver.SchiffVorhanden = false;
                 Spielserver.SchiffWartezeit = Spielserver.WARTEZEIT_SCHIFF;
                 Spielserver.SchiffeVerloren++;
