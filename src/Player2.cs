@@ -1081,6 +1081,7 @@ namespace AsteroidsAutopilot
                 if (this.Objektspeicher02AbHierLeer(zeiger02))
                 {
                     this.SetzeObjektspeicher(1, zielPosition, Player2.Objektspeicher00[quelle], Player2.Objektspeicher00_X[quelle], Player2.Objektspeicher00_Y[quelle], Player2.Objektspeicher00_Typ[quelle], Player2.Objektspeicher00_Groesse[quelle]);
+                    this.Objektspeicher01Anzahl++;
                 }
                 else
                 {
@@ -1193,6 +1194,7 @@ namespace AsteroidsAutopilot
                 if (this.SchussSpeicher02AbHierLeer(zeiger02))
                 {
                     this.SetzeSchussSpeicher(1, zielPosition, Player2.SchussSpeicher00[quelle], Player2.SchussSpeicher00_X[quelle], Player2.SchussSpeicher00_Y[quelle], Player2.SchussSpeicher00_VonSchiff[quelle]);
+                    this.SchussSpeicher01Anzahl++;
                 }
                 else
                 {

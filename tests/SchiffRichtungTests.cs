@@ -5,16 +5,18 @@ namespace AsteroidsAutopilot.Tests
 
     public class SchiffRichtungTests
     {
-        [Fact]
-        public void CalibratesHeadingFromShotsFlyingStraightUp()
+        [Theory]
+        [InlineData(8)]
+        [InlineData(7)]
+        public void CalibratesHeadingFromShotsFlyingStraightUp(int lebensdauer)
         {
             Player2 spieler = new Player2(0, 0);
             for (int frame = 0; frame < 20 && spieler.SchiffRichtungKalibrieren; frame++)
             {
                 // The still ship at (500, 400) fires every other frame, and each shot flies up
-                // 8 units a frame for 8 frames.
+                // 8 units a frame for its lifetime: with 7 frames, 4 and 3 shots alternate.
                 List<ushort[]> teile = new List<ushort[]> { Bild.Schiff(500, 400) };
-                for (int alter = frame % 2; alter < 8 && alter <= frame; alter += 2)
+                for (int alter = frame % 2; alter < lebensdauer && alter <= frame; alter += 2)
                 {
                     teile.Add(Bild.Schuss(500, 420 + 8*alter));
                 }

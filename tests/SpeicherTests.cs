@@ -25,6 +25,17 @@ namespace AsteroidsAutopilot.Tests
         }
 
         [Fact]
+        public void ObjectKeepsItsSlotWhenTheExplosionBeforeItFades()
+        {
+            Player2 spieler = new Player2(0, 0);
+            Bild.Schritt(spieler, Bild.Objekt(0x8f3, 100, 200, 0), Bild.Objekt(0x880, 300, 300, 0), Bild.Objekt(0x8ff, 500, 400, 0));
+            Bild.Schritt(spieler, Bild.Objekt(0x8f3, 103, 200, 0), Bild.Objekt(0x8ff, 497, 400, 0));
+
+            Assert.Equal(new[] { 1, 0, 2 }, Player2.Objektspeicher01[..3]);
+            Assert.Equal(497, Player2.Objektspeicher01_X[2]);
+        }
+
+        [Fact]
         public void ShotNearerTheSaucerIsNotTheShips()
         {
             Player2 spieler = new Player2(0, 0);
