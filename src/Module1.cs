@@ -1,32 +1,10 @@
 namespace AsteroidsAutopilot
 {
-    using System;
-
     /// <summary>
-    /// The math functions and the GameStatus helpers that Player2 calls.
+    /// The GameStatus helpers that Player2 calls.
     /// </summary>
     public static class Module1
     {
-        public static double atan(double Wert)
-        {
-            return Math.Atan(Wert);
-        }
-
-        public static double sin(double Winkel)
-        {
-            return Math.Sin(Winkel);
-        }
-
-        public static double cos(double Winkel)
-        {
-            return Math.Cos(Winkel);
-        }
-
-        public static double pow(double Basis, double Exponent)
-        {
-            return Math.Pow(Basis, Exponent);
-        }
-
         /// <summary>
         /// Fills an asteroid slot.
         /// </summary>

@@ -229,7 +229,7 @@ namespace AsteroidsAutopilot
                 this.ResetObjektspeicher(speicherNr);
                 this.ResetSchussSpeicher(speicherNr);
             }
-            this.Pi = 4.0*Module1.atan(1.0);
+            this.Pi = 4.0*Math.Atan(1.0);
             // The radian table is static but refilled by every instance. It depends on the degree
             // table, which the static constructor fills before any instance constructor runs.
             for (int richtung = 0; richtung <= 0xff; richtung++)
@@ -247,8 +247,8 @@ namespace AsteroidsAutopilot
         public void SchussZukunftBerechnen(int SchussStartX, int SchussStartY, int SchusswinkelRadIndex)
         {
             double winkel = Player2.SchiffRichtungWinkelRadListe[SchusswinkelRadIndex];
-            double sinus = Module1.sin(winkel);
-            double kosinus = Module1.cos(winkel);
+            double sinus = Math.Sin(winkel);
+            double kosinus = Math.Cos(winkel);
             for (int schritt = 0; schritt < 70; schritt++)
             {
                 // X uses 7.875 for angles in [0, π/2) and above π, and 8.0 for [π/2, π]. Every
@@ -300,7 +300,7 @@ namespace AsteroidsAutopilot
                         for (int schritt = 0; schritt < 70; schritt++)
                         {
                             // Squared distance, truncated to int.
-                            int abstand = (int) ((Module1.pow(objektX - Player2.SchussZukunftX[schritt], 2) + Module1.pow(objektY - Player2.SchussZukunftY[schritt], 2)));
+                            int abstand = (int) ((Math.Pow(objektX - Player2.SchussZukunftX[schritt], 2) + Math.Pow(objektY - Player2.SchussZukunftY[schritt], 2)));
                             switch (Player2.Objektspeicher01_Groesse[objekt])
                             {
                                 case 0:
@@ -352,8 +352,8 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void SchiffRichtungSetzen(int SPositionX, int SPositionY, int SRichtungSchrittzaehler)
         {
-            double versatzX = Module1.cos(Player2.SchiffRichtungWinkelRadListe[SRichtungSchrittzaehler])*52.0;
-            double versatzY = Module1.sin(Player2.SchiffRichtungWinkelRadListe[SRichtungSchrittzaehler])*52.0;
+            double versatzX = Math.Cos(Player2.SchiffRichtungWinkelRadListe[SRichtungSchrittzaehler])*52.0;
+            double versatzY = Math.Sin(Player2.SchiffRichtungWinkelRadListe[SRichtungSchrittzaehler])*52.0;
             this.SchiffRichtungX = (int) ((SPositionX + versatzX));
             this.SchiffRichtungY = (int) ((SPositionY + versatzY));
         }
@@ -1318,10 +1318,10 @@ namespace AsteroidsAutopilot
                         {
                             double ufoDeltaX = Player2.Objektspeicher01_X[objekt] - X;
                             double ufoDeltaY = Player2.Objektspeicher01_Y[objekt] - Y;
-                            double abstandUfo = Module1.pow(ufoDeltaX, 2) + Module1.pow(ufoDeltaY, 2);
+                            double abstandUfo = Math.Pow(ufoDeltaX, 2) + Math.Pow(ufoDeltaY, 2);
                             double schiffDeltaX = this.SchiffPositionX - X;
                             double schiffDeltaY = this.SchiffPositionY - Y;
-                            double abstandSchiff = Module1.pow(schiffDeltaX, 2) + Module1.pow(schiffDeltaY, 2);
+                            double abstandSchiff = Math.Pow(schiffDeltaX, 2) + Math.Pow(schiffDeltaY, 2);
                             if (abstandSchiff < abstandUfo)
                             {
                                 Player2.SchussSpeicher00_VonSchiff[this.SchussSpeicher00Zaehler - 1] = true;
@@ -1511,7 +1511,7 @@ namespace AsteroidsAutopilot
                 }
                 double deltaX = Player2.SchussSpeicher01_X[schuss] - this.SchiffPositionX;
                 double deltaY = Player2.SchussSpeicher01_Y[schuss] - this.SchiffPositionY;
-                int abstand = (int) ((Module1.pow(deltaX, 2) + Module1.pow(deltaY, 2)));
+                int abstand = (int) ((Math.Pow(deltaX, 2) + Math.Pow(deltaY, 2)));
                 if (abstand < minimum)
                 {
                     minimum = abstand;
