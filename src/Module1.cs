@@ -8,7 +8,7 @@ namespace AsteroidsAutopilot
         /// <summary>
         /// Fills an asteroid slot.
         /// </summary>
-        public static unsafe void dw(Asteroid* asteroid, int X, int Y, int Typ, int Skalierung)
+        public static unsafe void SetzeAsteroid(Asteroid* asteroid, int X, int Y, int Typ, int Skalierung)
         {
             asteroid->X = X;
             asteroid->Y = Y;
@@ -19,7 +19,7 @@ namespace AsteroidsAutopilot
         /// <summary>
         /// Fills a shot slot.
         /// </summary>
-        public static unsafe void dx(Shot* schuss, int X, int Y)
+        public static unsafe void SetzeSchuss(Shot* schuss, int X, int Y)
         {
             schuss->X = X;
             schuss->Y = Y;
@@ -28,7 +28,7 @@ namespace AsteroidsAutopilot
         /// <summary>
         /// Clears the status before a frame is decoded: no ship, no saucer, no asteroids, no shots.
         /// </summary>
-        public static unsafe void dy(GameStatus* game)
+        public static unsafe void ResetGameStatus(GameStatus* game)
         {
             game->SchiffVorhanden = false;
             game->UfoVorhanden = false;

@@ -1538,7 +1538,7 @@ namespace AsteroidsAutopilot
             this.ObjektRadarElement = 0;
             this.Objektspeicher00Zaehler = 0;
             this.SchussSpeicher00Zaehler = 0;
-            Module1.dy(game);
+            Module1.ResetGameStatus(game);
             // Only frames whose second byte is 0xe0 or 0xe2 are decoded. A rejected frame still
             // shifts and clears the saucer flags and counters above.
             if ((((byte*) packet)[1] != 0xe0) && (((byte*) packet)[1] != 0xe2))
@@ -1594,7 +1594,7 @@ namespace AsteroidsAutopilot
                             {
                                 Asteroid* asteroid = (Asteroid*) (spielStatus + 40 + (*asteroidAnzahl)*16);
                                 (*asteroidAnzahl)++;
-                                Module1.dw(asteroid, posX, posY, asteroidTyp, skalierung);
+                                Module1.SetzeAsteroid(asteroid, posX, posY, asteroidTyp, skalierung);
                             }
                             this.SetzeObjektRadar(asteroidTyp, posX, posY, asteroidTyp, skalierung, this.ObjektRadarElement++);
                             this.Objektspeicher00Anzahl++;
@@ -1669,7 +1669,7 @@ namespace AsteroidsAutopilot
                             {
                                 Shot* schuss = (Shot*) (spielStatus + 1644 + (*schussAnzahl)*8);
                                 (*schussAnzahl)++;
-                                Module1.dx(schuss, posX, posY);
+                                Module1.SetzeSchuss(schuss, posX, posY);
                             }
                             this.SetzeObjektRadar(6, posX, posY, 1, skalierung, this.ObjektRadarElement++);
                             // As with objects, the count is raised first, so shot entries are
