@@ -4,8 +4,8 @@ namespace AsteroidsAutopilot
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// What InterpretScreen decodes from one frame. The offsets are the ones InterpretScreen
-    /// writes to: room for 100 asteroids and 6 shots, 1692 bytes in all.
+    /// What InterpretScreen decodes from one frame: room for 100 asteroids and 6 shots, 1692
+    /// bytes in all.
     /// </summary>
     [StructLayout(LayoutKind.Explicit, Size = 1692)]
     public struct GameStatus

@@ -1530,7 +1530,6 @@ namespace AsteroidsAutopilot
             int schiffErkennung = 0;
             ushort* vektorRam = (ushort*) packet;
             int vektorRamWorte = sizeof(FramePacket) / sizeof(ushort);
-            byte* spielStatus = (byte*) game;
             // The previous frame's saucer flag has to be saved before it is cleared, because
             // SetzeSchussSpeicher reads UFOLetztesFrame to decide who fired a shot.
             this.UFOLetztesFrame = this.UFODiesesFrame;
@@ -1585,14 +1584,13 @@ namespace AsteroidsAutopilot
                         int zeichen = Array.IndexOf(Player2.ZeichenAdressen, adresse);
                         if (asteroidTyp > 0)
                         {
-                            int* asteroidAnzahl = (int*) (spielStatus + 36);
-                            // At most (1640 - 40) / 16 = 100 asteroids are written. Slot n starts
-                            // at offset 40 + 16·n, and slot 99 ends at offset 1640, where the shot
-                            // count is kept. Past that limit the radar and the object store still
-                            // receive the entry.
-                            if ((*asteroidAnzahl >= 0) && (*asteroidAnzahl < ((1640 - 40)/16)))
+                            int* asteroidAnzahl = &game->AsteroidAnzahl;
+                            // At most 100 asteroids are written, one for each slot of GameStatus.
+                            // Past that limit the radar and the object store still receive the
+                            // entry.
+                            if ((*asteroidAnzahl >= 0) && (*asteroidAnzahl < (sizeof(AsteroidPlaetze)/sizeof(Asteroid))))
                             {
-                                Asteroid* asteroid = (Asteroid*) (spielStatus + 40 + (*asteroidAnzahl)*16);
+                                Asteroid* asteroid = &game->Asteroiden[*asteroidAnzahl];
                                 (*asteroidAnzahl)++;
                                 Module1.SetzeAsteroid(asteroid, posX, posY, asteroidTyp, skalierung);
                             }
@@ -1605,11 +1603,11 @@ namespace AsteroidsAutopilot
                         }
                         else if (adresse == 0x929)
                         {
-                            *((sbyte*) (spielStatus + 20)) = 1;
+                            game->UfoVorhanden = true;
                             this.UFODiesesFrame = true;
-                            *((int*) (spielStatus + 24)) = posX;
-                            *((int*) (spielStatus + 28)) = posY;
-                            *((int*) (spielStatus + 32)) = skalierung;
+                            game->UfoX = posX;
+                            game->UfoY = posY;
+                            game->UfoGroesse = skalierung;
                             // Saucers are stored with type 5, and SetzeSchussSpeicher searches for
                             // that type when it classifies shots.
                             this.SetzeObjektRadar(5, posX, posY, 1, skalierung, this.ObjektRadarElement++);
@@ -1661,13 +1659,12 @@ namespace AsteroidsAutopilot
                         // at the current position.
                         if (((vektorX == 0) && (vektorY == 0)) && (helligkeit == 15))
                         {
-                            int* schussAnzahl = (int*) (spielStatus + 1640);
-                            // Shot slot n starts at offset 1644 + 8·n and is written only if it
-                            // ends inside GameStatus. The radar and the shot store receive the
-                            // entry either way.
-                            if ((*schussAnzahl >= 0) && ((1644 + (*schussAnzahl + 1)*8) <= sizeof(GameStatus)))
+                            int* schussAnzahl = &game->SchussAnzahl;
+                            // At most 6 shots are written, one for each slot of GameStatus. The
+                            // radar and the shot store receive the entry either way.
+                            if ((*schussAnzahl >= 0) && (*schussAnzahl < (sizeof(SchussPlaetze)/sizeof(Shot))))
                             {
-                                Shot* schuss = (Shot*) (spielStatus + 1644 + (*schussAnzahl)*8);
+                                Shot* schuss = &game->Schuesse[*schussAnzahl];
                                 (*schussAnzahl)++;
                                 Module1.SetzeSchuss(schuss, posX, posY);
                             }
@@ -1707,11 +1704,11 @@ namespace AsteroidsAutopilot
                                 // (-6, 8) gives (16, -12).
                                 case 1:
                                 {
-                                    *((sbyte*) spielStatus) = 1;
-                                    *((int*) (spielStatus + 4)) = posX;
-                                    *((int*) (spielStatus + 8)) = posY;
-                                    *((int*) (spielStatus + 12)) = letzterVektorX - vektorX;
-                                    *((int*) (spielStatus + 16)) = letzterVektorY - vektorY;
+                                    game->SchiffVorhanden = true;
+                                    game->SchiffX = posX;
+                                    game->SchiffY = posY;
+                                    game->SchiffRichtungX = letzterVektorX - vektorX;
+                                    game->SchiffRichtungY = letzterVektorY - vektorY;
                                     this.SchiffPositionX = posX;
                                     this.SchiffPositionY = posY;
                                     this.SchiffRichtungWeitX = letzterVektorX - vektorX;
