@@ -249,7 +249,7 @@ namespace AsteroidsAutopilot
             double winkel = Player2.SchiffRichtungWinkelRadListe[SchusswinkelRadIndex];
             double sinus = Math.Sin(winkel);
             double kosinus = Math.Cos(winkel);
-            for (int schritt = 0; schritt < 70; schritt++)
+            for (int schritt = 0; schritt < Player2.LEBENSDAUER_SCHUSS; schritt++)
             {
                 // X uses 7.875 for angles in [0, π/2) and above π, and 8.0 for [π/2, π]. Every
                 // table angle is below 360°, so exactly one X case and one Y case apply.
@@ -282,7 +282,7 @@ namespace AsteroidsAutopilot
         public int TrefferMoeglich()
         {
             int zielObjekt = 0x3e7;
-            for (int objekt = 0; objekt < 0x37; objekt++)
+            for (int objekt = 0; objekt < Player2.MAX_OBJEKTE; objekt++)
             {
                 // Non-zero entries include explosion markers (0x63).
                 if (Player2.Objektspeicher01[objekt] != 0)
@@ -293,11 +293,11 @@ namespace AsteroidsAutopilot
                     {
                         continue;
                     }
-                    for (int frame = 0; frame < 70; frame++)
+                    for (int frame = 0; frame < Player2.LEBENSDAUER_SCHUSS; frame++)
                     {
                         int objektX = (int) (Player2.Objektspeicher01_X[objekt] + (geschwindigkeitX*frame));
                         int objektY = (int) (Player2.Objektspeicher01_Y[objekt] + (geschwindigkeitY*frame));
-                        for (int schritt = 0; schritt < 70; schritt++)
+                        for (int schritt = 0; schritt < Player2.LEBENSDAUER_SCHUSS; schritt++)
                         {
                             // Squared distance, truncated to int.
                             int abstand = (int) ((Math.Pow(objektX - Player2.SchussZukunftX[schritt], 2) + Math.Pow(objektY - Player2.SchussZukunftY[schritt], 2)));
@@ -428,7 +428,7 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void Objektgeschwindigkeiten()
         {
-            for (int objekt = 0; objekt < 0x37; objekt++)
+            for (int objekt = 0; objekt < Player2.MAX_OBJEKTE; objekt++)
             {
                 float deltaX = Player2.Objektspeicher01_X[objekt] - Player2.Objektspeicher10_X[objekt];
                 float deltaY = Player2.Objektspeicher01_Y[objekt] - Player2.Objektspeicher10_Y[objekt];
@@ -456,7 +456,7 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void Schussgeschwindigkeiten()
         {
-            for (int schuss = 0; schuss < 7; schuss++)
+            for (int schuss = 0; schuss < Player2.MAX_SCHUESSE; schuss++)
             {
                 float deltaX = Player2.SchussSpeicher01_X[schuss] - Player2.SchussSpeicher10_X[schuss];
                 float deltaY = Player2.SchussSpeicher01_Y[schuss] - Player2.SchussSpeicher10_Y[schuss];
@@ -485,7 +485,7 @@ namespace AsteroidsAutopilot
         /// </summary>
         public bool Objektspeicher02AbHierLeer(int Zeiger02)
         {
-            for (int position = Zeiger02; position < 0x37; position++)
+            for (int position = Zeiger02; position < Player2.MAX_OBJEKTE; position++)
             {
                 if (Player2.Objektspeicher02[position] != 0)
                 {
@@ -497,7 +497,7 @@ namespace AsteroidsAutopilot
 
         public bool SchussSpeicher02AbHierLeer(int Zeiger02)
         {
-            for (int position = Zeiger02; position < 7; position++)
+            for (int position = Zeiger02; position < Player2.MAX_SCHUESSE; position++)
             {
                 if (Player2.SchussSpeicher02[position] != 0)
                 {
@@ -515,7 +515,7 @@ namespace AsteroidsAutopilot
         public void ResetObjektspeicher(int ObjektspeicherNr)
         {
             int[] array = null;
-            array = new int[0x37];
+            array = new int[Player2.MAX_OBJEKTE];
             switch ((ObjektspeicherNr - 1))
             {
                 case 0:
@@ -621,9 +621,9 @@ namespace AsteroidsAutopilot
         {
             int[] numArray = null;
             bool[] flagArray=null;
-            numArray = new int[7];
-            flagArray = new bool[7];
-            for (int index = 0; index < 7; index++)
+            numArray = new int[Player2.MAX_SCHUESSE];
+            flagArray = new bool[Player2.MAX_SCHUESSE];
+            for (int index = 0; index < Player2.MAX_SCHUESSE; index++)
             {
                 numArray[index] = 0;
                 flagArray[index] = true;
@@ -740,7 +740,7 @@ namespace AsteroidsAutopilot
         {
             int[] array = null;
             int anzahl;
-            array = new int[0x37];
+            array = new int[Player2.MAX_OBJEKTE];
             switch ((ObjektspeicherNrVon - 1))
             {
                 case 0:
@@ -890,8 +890,8 @@ namespace AsteroidsAutopilot
             int[] numArray = null;
             int anzahl;
             bool[] flagArray=null;
-            numArray = new int[7];
-            flagArray = new bool[7];
+            numArray = new int[Player2.MAX_SCHUESSE];
+            flagArray = new bool[Player2.MAX_SCHUESSE];
             switch ((SchussSpeicherNrVon - 1))
             {
                 case 0:
@@ -1312,7 +1312,7 @@ namespace AsteroidsAutopilot
                     // Every type-5 object in store 01 is compared, and with several saucers the
                     // last one decides. Without a saucer the flag keeps the value from the last
                     // reset of store 00, which is true.
-                    for (int objekt = 0; objekt < 0x37; objekt++)
+                    for (int objekt = 0; objekt < Player2.MAX_OBJEKTE; objekt++)
                     {
                         if (this.UFOLetztesFrame && (Player2.Objektspeicher01_Typ[objekt] == 5))
                         {
@@ -1503,7 +1503,7 @@ namespace AsteroidsAutopilot
         public int min_dist_UfoSchuss()
         {
             int minimum = 0x3d0900;
-            for (int schuss = 0; schuss < 7; schuss++)
+            for (int schuss = 0; schuss < Player2.MAX_SCHUESSE; schuss++)
             {
                 if (Player2.SchussSpeicher01_VonSchiff[schuss])
                 {
@@ -1742,11 +1742,6 @@ namespace AsteroidsAutopilot
             }
         }
 
-        /// <summary>
-        /// Loops elsewhere use the literal bounds 0x37 (55), 7 and 70 to match MAX_OBJEKTE,
-        /// MAX_SCHUESSE and LEBENSDAUER_SCHUSS. Changing a constant here means changing those loops
-        /// too.
-        /// </summary>
         static Player2()
         {
             Player2.LEBENSDAUER_SCHUSS = 70;
