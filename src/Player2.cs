@@ -253,11 +253,11 @@ namespace AsteroidsAutopilot
             {
                 // X uses 7.875 for angles in [0, π/2) and above π, and 8.0 for [π/2, π]. Every
                 // table angle is below 360°, so exactly one X case and one Y case apply.
-                if ((winkel > (1.0*this.Pi)) || ((winkel >= 0.0) && (winkel < (this.Pi/2.0))))
+                if ((winkel > this.Pi) || ((winkel >= 0.0) && (winkel < (this.Pi/2.0))))
                 {
                     Player2.SchussZukunftX[schritt] = SchussStartX + (int) ((kosinus*7.875)*(schritt + 1));
                 }
-                if ((winkel >= (this.Pi/2.0)) && (winkel <= (1.0*this.Pi)))
+                if ((winkel >= (this.Pi/2.0)) && (winkel <= this.Pi))
                 {
                     Player2.SchussZukunftX[schritt] = SchussStartX + (int) ((kosinus*8.0)*(schritt + 1));
                 }
@@ -514,8 +514,7 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void ResetObjektspeicher(int ObjektspeicherNr)
         {
-            int[] array = null;
-            array = new int[Player2.MAX_OBJEKTE];
+            int[] array = new int[Player2.MAX_OBJEKTE];
             switch ((ObjektspeicherNr - 1))
             {
                 case 0:
@@ -619,13 +618,10 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void ResetSchussSpeicher(int SchussSpeicherNr)
         {
-            int[] numArray = null;
-            bool[] flagArray=null;
-            numArray = new int[Player2.MAX_SCHUESSE];
-            flagArray = new bool[Player2.MAX_SCHUESSE];
+            int[] numArray = new int[Player2.MAX_SCHUESSE];
+            bool[] flagArray = new bool[Player2.MAX_SCHUESSE];
             for (int index = 0; index < Player2.MAX_SCHUESSE; index++)
             {
-                numArray[index] = 0;
                 flagArray[index] = true;
             }
             switch ((SchussSpeicherNr - 1))
@@ -738,9 +734,8 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void CopyObjektspeicher(int ObjektspeicherNrVon, int ObjektspeicherNrZu)
         {
-            int[] array = null;
+            int[] array = new int[Player2.MAX_OBJEKTE];
             int anzahl;
-            array = new int[Player2.MAX_OBJEKTE];
             switch ((ObjektspeicherNrVon - 1))
             {
                 case 0:
@@ -887,11 +882,9 @@ namespace AsteroidsAutopilot
         /// </summary>
         public void CopySchussSpeicher(int SchussSpeicherNrVon, int SchussSpeicherNrZu)
         {
-            int[] numArray = null;
+            int[] numArray = new int[Player2.MAX_SCHUESSE];
             int anzahl;
-            bool[] flagArray=null;
-            numArray = new int[Player2.MAX_SCHUESSE];
-            flagArray = new bool[Player2.MAX_SCHUESSE];
+            bool[] flagArray = new bool[Player2.MAX_SCHUESSE];
             switch ((SchussSpeicherNrVon - 1))
             {
                 case 0:
@@ -1440,11 +1433,10 @@ namespace AsteroidsAutopilot
             double geschwindigkeitY = Player2.ObjektPPF_Y[ObjektSpeicherPosition];
             int schnittpunktX = Player2.Objektspeicher01_X[ObjektSpeicherPosition];
             int schnittpunktY = Player2.Objektspeicher01_Y[ObjektSpeicherPosition];
-            int frames = 1;
             if ((geschwindigkeitY != 0.0) || (geschwindigkeitX != 0.0))
             {
-                schnittpunktX = (int) ((schnittpunktX + (geschwindigkeitX*frames)));
-                schnittpunktY = (int) ((schnittpunktY + (geschwindigkeitY*frames)));
+                schnittpunktX = (int) (schnittpunktX + geschwindigkeitX);
+                schnittpunktY = (int) (schnittpunktY + geschwindigkeitY);
             }
             this.ObjektSchussSchnittpunktX = schnittpunktX;
             this.ObjektSchussSchnittpunktY = schnittpunktY;
@@ -1473,17 +1465,12 @@ namespace AsteroidsAutopilot
         /// </summary>
         public bool FeuerFreigabe()
         {
-            bool flag;
             if (this.SchussLetztesFrame)
             {
-                flag = false;
+                return false;
             }
-            else
-            {
-                this.SchussDiesesFrame = true;
-                flag = true;
-            }
-            return flag;
+            this.SchussDiesesFrame = true;
+            return true;
         }
 
         public void SetzeObjektRadar(int Objekt, int ObjektX, int ObjektY, int ObjektTyp, int ObjektSkalierung, int ObjektElement)
